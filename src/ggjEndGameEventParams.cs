@@ -36,3 +36,10 @@ public class ggjEndGameEventParams
 
     #endregion
 }
+
+public enum GameResult
+{
+    Winner,
+    Loser,
+    Draw
+}
