@@ -123,8 +123,16 @@ public class ggjMatchScene
                     UnityHost.Collide(player.gameObject, m_Ball.gameObject);
                 }
                 break;
-            case "enter" when Array.Exists(m_Goals, goal => goal.CompareTag(argument)):
-                UnityHost.EnterTrigger(m_Ball.gameObject, Array.Find(m_Goals, goal => goal.CompareTag(argument)));
+            case "enter" when argument != null:
+                Collider2D goal = Array.Find(m_Goals, candidate => candidate.CompareTag(argument));
+                if (goal == null)
+                {
+                    i_Output.WriteLine("unknown goal: " + argument);
+                }
+                else
+                {
+                    UnityHost.EnterTrigger(m_Ball.gameObject, goal);
+                }
                 break;
             case "show":
                 i_Output.WriteLine(string.Format(CultureInfo.InvariantCulture, "clock {0:0.0}, GGJ ITALY {1} - {2} GGJ DENMARK, goal text \"{3}\"", m_GameManager.time, m_GameManager.team1Score, m_GameManager.team2Score, m_GoalText.text));
